@@ -54,6 +54,7 @@ namespace UnityEngine
 				{
 					Destroy(child.gameObject);
 				}
+				gameObject.transform.SetParent(null);
 				Player.objects.Remove(gameObject);
 				Player.starting.RemoveAll(b => b.gameObject == gameObject);
 				foreach (Component component in gameObject.components)

@@ -8,7 +8,7 @@ using Xunit;
 public class AdTests
 {
 	private readonly ADManager manager = ADManager.getInstance();
-	private readonly string activity = "UnityPlayerActivity";
+	private readonly object activity = UnityPlayer.currentActivity;
 
 	public AdTests()
 	{
