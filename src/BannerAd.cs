@@ -94,7 +94,7 @@ public class BannerAd : MonoBehaviour
         }
         catch (Exception)
         {
-
+            OnAdFailed(this, EventArgs.Empty);
         }
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads plug-in: it shows no real ads. A load completes on a later frame of the
-// player loop, never inside LoadAd: loaded for a non-empty ad unit id, failed for an empty one. Each banner keeps
+// player loop, never inside LoadAd: loaded for a non-empty ad unit id, failed for an empty one; a null one throws. Each banner keeps
 // what it shows, and each load and destroy is logged.
 using System;
 using UnityEngine;
@@ -55,7 +55,7 @@ namespace GoogleMobileAds.Api
 
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position)
 		{
-			AdUnitId = adUnitId;
+			AdUnitId = adUnitId ?? throw new ArgumentNullException(nameof(adUnitId));
 			Size = adSize;
 			Position = position;
 		}

@@ -58,7 +58,7 @@ public class AdTests
 	}
 
 	[Fact]
-	public void FailedLoadStillResumesTicking()
+	public void FailedOrThrowingLoadStillResumesTicking()
 	{
 		Application.platform = RuntimePlatform.LinuxPlayer;
 		BannerAd banner = AddBanner();
@@ -68,6 +68,12 @@ public class AdTests
 		Assert.False(failed.IsLoaded);
 		Player.Run(122);
 		Assert.NotSame(failed, banner.bannerView);
+		banner.AndroidAdUnitID = null;
+		Application.platform = RuntimePlatform.Android;
+		Player.Run(122);
+		banner.AndroidAdUnitID = "unit";
+		Player.Run(122);
+		Assert.True(banner.bannerView.IsLoaded);
 	}
 
 	[Fact]
@@ -162,6 +168,8 @@ public class AdTests
 		ads.videoAds();
 		ads.interstitialAds();
 		ads.BannerAds();
+		Player.Pause(true);
+		Player.Pause(false);
 		Assert.Empty(manager.calls);
 	}
 }

@@ -94,7 +94,10 @@ namespace com.brirevio.ad
 
 		private void OnApplicationPause(bool pauseStatus)
 		{
-
+			if (Application.platform != RuntimePlatform.Android)
+			{
+				return;
+			}
 			// Forwards through the static instance, so this only works once getInstance has run.
 			if (pauseStatus)
 			{
@@ -108,22 +111,20 @@ namespace com.brirevio.ad
 		private void onPause()
 		{
 			Debug.Log("onpause");
-			// Unlike the other bridge calls, these handles are not disposed and there is no
-			// Android platform check, so this runs on every platform.
-			AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.brirevio.ad.ADManager");
-			AndroidJavaObject androidJavaObject = androidJavaClass2.CallStatic<AndroidJavaObject>("getInstance", new object[0]);
+			using AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			using AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+			using AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.brirevio.ad.ADManager");
+			using AndroidJavaObject androidJavaObject = androidJavaClass2.CallStatic<AndroidJavaObject>("getInstance", new object[0]);
 			androidJavaObject.Call("onPause", @static);
 		}
 
 		private void onResume()
 		{
 			Debug.Log("onresume");
-			AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.brirevio.ad.ADManager");
-			AndroidJavaObject androidJavaObject = androidJavaClass2.CallStatic<AndroidJavaObject>("getInstance", new object[0]);
+			using AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			using AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+			using AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.brirevio.ad.ADManager");
+			using AndroidJavaObject androidJavaObject = androidJavaClass2.CallStatic<AndroidJavaObject>("getInstance", new object[0]);
 			androidJavaObject.Call("onResume", @static);
 		}
 		/// <summary>
