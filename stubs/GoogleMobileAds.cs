@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in: it shows no real ads. A load completes on a later frame of the
-// player loop, never inside LoadAd: loaded for a non-empty ad unit id, failed for an empty one; a null one throws. Each banner keeps
-// what it shows, and each load and destroy is logged.
+// player loop, never inside LoadAd: loaded for a non-empty ad unit id, failed for an empty one; a null one throws.
+// Each banner keeps what it shows, and each load and destroy is logged.
 using System;
 using UnityEngine;
 
