@@ -112,20 +112,20 @@ namespace com.brirevio.ad
 		{
 			Debug.Log("onpause");
 			using AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			using AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-			using AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.brirevio.ad.ADManager");
-			using AndroidJavaObject androidJavaObject = androidJavaClass2.CallStatic<AndroidJavaObject>("getInstance", new object[0]);
-			androidJavaObject.Call("onPause", @static);
+			using AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+			using AndroidJavaClass adManagerClass = new AndroidJavaClass("com.brirevio.ad.ADManager");
+			using AndroidJavaObject adManager = adManagerClass.CallStatic<AndroidJavaObject>("getInstance");
+			adManager.Call("onPause", activity);
 		}
 
 		private void onResume()
 		{
 			Debug.Log("onresume");
 			using AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			using AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-			using AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.brirevio.ad.ADManager");
-			using AndroidJavaObject androidJavaObject = androidJavaClass2.CallStatic<AndroidJavaObject>("getInstance", new object[0]);
-			androidJavaObject.Call("onResume", @static);
+			using AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
+			using AndroidJavaClass adManagerClass = new AndroidJavaClass("com.brirevio.ad.ADManager");
+			using AndroidJavaObject adManager = adManagerClass.CallStatic<AndroidJavaObject>("getInstance");
+			adManager.Call("onResume", activity);
 		}
 		/// <summary>
 		/// Each call fetches the current activity and the ADManager singleton afresh; on
@@ -137,14 +137,14 @@ namespace com.brirevio.ad
 			{
 				using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 				{
-					using (AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+					using (AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
 					{
-						using (AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.brirevio.ad.ADManager"))
+						using (AndroidJavaClass adManagerClass = new AndroidJavaClass("com.brirevio.ad.ADManager"))
 						{
-							using (AndroidJavaObject androidJavaObject = androidJavaClass2.CallStatic<AndroidJavaObject>("getInstance", new object[0]))
+							using (AndroidJavaObject adManager = adManagerClass.CallStatic<AndroidJavaObject>("getInstance"))
 							{
 								Debug.Log("Init");
-								androidJavaObject.Call("initWithUnity", @static);
+								adManager.Call("initWithUnity", activity);
 							}
 						}
 					}
@@ -165,14 +165,14 @@ namespace com.brirevio.ad
 			{
 				using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 				{
-					using (AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+					using (AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
 					{
-						using (AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.brirevio.ad.ADManager"))
+						using (AndroidJavaClass adManagerClass = new AndroidJavaClass("com.brirevio.ad.ADManager"))
 						{
-							using (AndroidJavaObject androidJavaObject = androidJavaClass2.CallStatic<AndroidJavaObject>("getInstance", new object[0]))
+							using (AndroidJavaObject adManager = adManagerClass.CallStatic<AndroidJavaObject>("getInstance"))
 							{
 								Debug.Log("setListener");
-								androidJavaObject.Call("setListener", @static, m_gameObject);
+								adManager.Call("setListener", activity, m_gameObject);
 							}
 						}
 					}
@@ -186,14 +186,14 @@ namespace com.brirevio.ad
 			{
 				using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 				{
-					using (AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+					using (AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
 					{
-						using (AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.brirevio.ad.ADManager"))
+						using (AndroidJavaClass adManagerClass = new AndroidJavaClass("com.brirevio.ad.ADManager"))
 						{
-							using (AndroidJavaObject androidJavaObject = androidJavaClass2.CallStatic<AndroidJavaObject>("getInstance", new object[0]))
+							using (AndroidJavaObject adManager = adManagerClass.CallStatic<AndroidJavaObject>("getInstance"))
 							{
 								Debug.Log("load Video");
-								androidJavaObject.Call("video", @static);
+								adManager.Call("video", activity);
 							}
 						}
 					}
@@ -207,14 +207,14 @@ namespace com.brirevio.ad
 			{
 				using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 				{
-					using (AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+					using (AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
 					{
-						using (AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.brirevio.ad.ADManager"))
+						using (AndroidJavaClass adManagerClass = new AndroidJavaClass("com.brirevio.ad.ADManager"))
 						{
-							using (AndroidJavaObject androidJavaObject = androidJavaClass2.CallStatic<AndroidJavaObject>("getInstance", new object[0]))
+							using (AndroidJavaObject adManager = adManagerClass.CallStatic<AndroidJavaObject>("getInstance"))
 							{
 								Debug.Log("load Ins");
-								androidJavaObject.Call("Insvideo", @static);
+								adManager.Call("Insvideo", activity);
 							}
 						}
 					}
@@ -229,14 +229,14 @@ namespace com.brirevio.ad
 			{
 				using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 				{
-					using (AndroidJavaObject @static = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+					using (AndroidJavaObject activity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
 					{
-						using (AndroidJavaClass androidJavaClass2 = new AndroidJavaClass("com.brirevio.ad.ADManager"))
+						using (AndroidJavaClass adManagerClass = new AndroidJavaClass("com.brirevio.ad.ADManager"))
 						{
-							using (AndroidJavaObject androidJavaObject = androidJavaClass2.CallStatic<AndroidJavaObject>("getInstance", new object[0]))
+							using (AndroidJavaObject adManager = adManagerClass.CallStatic<AndroidJavaObject>("getInstance"))
 							{
 								Debug.Log("show Banner");
-								androidJavaObject.Call("BannerAds", @static);
+								adManager.Call("BannerAds", activity);
 							}
 						}
 					}
