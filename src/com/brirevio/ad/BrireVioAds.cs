@@ -78,9 +78,9 @@ namespace com.brirevio.ad
 
 		public static BrireVioAds getInstance()
 		{
-			// The bool cast uses Unity's overloaded null check, so a destroyed component counts as
+			// The implicit bool uses Unity's overloaded null check, so a destroyed component counts as
 			// missing and a new one is built.
-			if ((bool)instance)
+			if (instance)
 			{
 				return instance;
 			}
