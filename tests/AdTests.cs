@@ -104,7 +104,7 @@ public class AdTests
 		BrireVioAds ads = BrireVioAds.getInstance();
 		ads.init();
 		ads.setlistener();
-		Assert.Same(UnityPlayer.currentActivity, manager.activity);
+		Assert.Same(activity, manager.activity);
 		Assert.Equal("SuperADSDK", manager.listener);
 		Assert.Equal(new[] { "initWithUnity " + activity, "setListener " + activity }, manager.calls);
 	}
